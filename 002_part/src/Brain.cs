@@ -719,9 +719,6 @@ public class Brain : UnityEngine.MonoBehaviour
     
     public virtual System.Collections.IEnumerator modsOn()
     {
-        // Clears the previous mod's effects and resets multiplyerDN, gravity and push before the
-        // new one is applied, so mods never stack.
-        Remove();
         if (playerScript.npc == "bonnie")
         {
             randR = UnityEngine.Random.Range(1, 7);
@@ -730,6 +727,9 @@ public class Brain : UnityEngine.MonoBehaviour
                 randR = UnityEngine.Random.Range(1, 7);
                 yield return null;
             }
+            // Clears the previous mod's effects and resets multiplyerDN, gravity and push before the
+            // new one is applied, so mods never stack.
+            Remove();
             staticV.mod = randR;
             if (staticV.mod == 1)
             {
