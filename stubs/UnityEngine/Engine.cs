@@ -31,14 +31,13 @@ namespace UnityEngine
         internal class Repeat { public MonoBehaviour owner; public string method; public double next; public float rate; }
         class Routine { public MonoBehaviour owner; public IEnumerator steps; public long frame; public double time; }
 
-        // A fresh engine: no objects, time 0, default screen and gravity, settings read from the file.
+        // A fresh engine: no objects, time 0, default gravity, settings read from the file.
         public static void Reset(string prefsFile)
         {
             objects.Clear(); drawn.Clear(); keys.Clear(); pending.Clear(); repeats.Clear(); routines.Clear();
             levels.Clear();
             click = null; typed = ""; frame = 0; nextLevel = -1;
             Application.loadedLevel = -1;
-            Screen.width = 960; Screen.height = 640;
             Physics.gravity = new Vector3(0, -9.81f, 0);
             GUI.skin = null;
             PlayerPrefs.Open(prefsFile);

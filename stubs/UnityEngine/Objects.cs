@@ -99,8 +99,10 @@ namespace UnityEngine
         // Turns the position and the orientation by angle degrees about the axis through point.
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
-            position = point + Rotate(position - point, axis.normalized, angle * Math.PI / 180);
-            up = Rotate(up, axis.normalized, angle * Math.PI / 180);
+            var k = axis.normalized;
+            var radians = angle * Math.PI / 180;
+            position = point + Rotate(position - point, k, radians);
+            up = Rotate(up, k, radians);
         }
 
         // Faces the target: up becomes the world's up made square to the direction of the target.
