@@ -119,6 +119,12 @@ public class CharacterTests : GameTest
         Assert.DoesNotContain("name \"", Host.Picture());
         Assert.Equal("My Horse", Brain.textMesh.text);
         Assert.Equal("", Player.npc);
+        Host.Run("touch daisy");
+        Tap("Win !");
+        Assert.Equal("my horse", Field);
+        Host.Run("key JoystickButton1");
+        Assert.Equal("", Player.npc);
+        Assert.Contains("name \"my horse\"", Host.Picture());
     }
 
     [Fact]

@@ -451,7 +451,7 @@ public class Brain : UnityEngine.MonoBehaviour
                     textMesh.text = staticV.name;
                     UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"buttonRounded10"));
                     UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), "Close", ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton2))
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton1))
                     {
                         if (waited)
                         {
@@ -532,6 +532,7 @@ public class Brain : UnityEngine.MonoBehaviour
                     // Resets to the same default name that load uses when nothing is saved, and
                     // closes the dialog.
                     staticV.name = "My Horse";
+                    inputField = staticV.name;
                     textMesh.text = staticV.name;
                     playerScript.npc = string.Empty;
                     playerScript.tempObject = null;

@@ -43,8 +43,9 @@ public class Menu : MonoBehaviour {
 		}
 						}
 				IEnumerator vUp () {
-		// Raises volume 0.005 per frame up to 0.8, about 160 frames from silence.
-		while(gameObjects[2].audio.volume < .8f){		
+		// Raises volume 0.005 per frame up to 0.8, about 160 frames from silence, and stops once
+		// loading starts, so vDown can fade the music out.
+		while(gameObjects[2].audio.volume < .8f && menuStatus == 1){		
 			gameObjects[2].audio.volume += 0.005f;
 			yield return null;
 		}					
