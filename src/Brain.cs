@@ -59,12 +59,9 @@ public class Brain : UnityEngine.MonoBehaviour
         // Every rigidbody in the scene is put to sleep, so nothing drifts or settles on the first
         // physics steps before the player is placed.
         rigidbodies = (UnityEngine.Rigidbody[])UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.Rigidbody));
-        int _items = 0;
-        UnityEngine.Rigidbody[] _items1 = rigidbodies;
-        int _itemCount = ((System.Array)_items1).Length;
-        for (; _items < _itemCount; _items++)
+        foreach (UnityEngine.Rigidbody body in rigidbodies)
         {
-            _items1[_items].Sleep();
+            body.Sleep();
         }
         spawn();
     }
@@ -198,14 +195,11 @@ public class Brain : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void LookAt()
     {
-        int _items2 = 0;
-        UnityEngine.GameObject[] _items3 = lookArray;
-        int _itemCount1 = ((System.Array)_items3).Length;
-        for (; _items2 < _itemCount1; _items2++)
+        foreach (UnityEngine.GameObject look in lookArray)
         {
-            if ((bool)_items3[_items2])
+            if (look)
             {
-                _items3[_items2].transform.LookAt(gameObjects[3].transform);
+                look.transform.LookAt(gameObjects[3].transform);
             }
         }
     }
@@ -479,14 +473,11 @@ public class Brain : UnityEngine.MonoBehaviour
         {
             npcText = "Removed all your horses extras, Eeyup.";
             staticV.extra = 0;
-            int _items4 = 0;
-            UnityEngine.GameObject[] _items5 = extras;
-            int _itemCount2 = ((System.Array)_items5).Length;
-            for (; _items4 < _itemCount2; _items4++)
+            foreach (UnityEngine.GameObject extra in extras)
             {
-                if ((bool)_items5[_items4])
+                if (extra)
                 {
-                    _items5[_items4].SetActive(false);
+                    extra.SetActive(false);
                 }
             }
         }
@@ -500,26 +491,20 @@ public class Brain : UnityEngine.MonoBehaviour
                 // Restores the default gravity, undoing the low gravity of mod 4.
                 UnityEngine.Physics.gravity = new UnityEngine.Vector3(0, -9.81F, 0);
                 playerScript.multiplyerPush = 1;
-                int _items6 = 0;
-                UnityEngine.GameObject[] _items7 = npcs;
-                int _itemCount3 = ((System.Array)_items7).Length;
-                for (; _items6 < _itemCount3; _items6++)
+                foreach (UnityEngine.GameObject horse in npcs)
                 {
-                    if ((bool)_items7[_items6])
+                    if (horse)
                     {
                         // Makes the horse rigidbodies kinematic again and hides their colliders,
                         // undoing mod 6.
-                        _items7[_items6].rigidbody.isKinematic = true;
+                        horse.rigidbody.isKinematic = true;
                     }
                 }
-                int _items8 = 0;
-                UnityEngine.GameObject[] _items9 = npcColliders;
-                int _itemCount4 = ((System.Array)_items9).Length;
-                for (; _items8 < _itemCount4; _items8++)
+                foreach (UnityEngine.GameObject npcCollider in npcColliders)
                 {
-                    if ((bool)_items9[_items8])
+                    if (npcCollider)
                     {
-                        _items9[_items8].SetActive(false);
+                        npcCollider.SetActive(false);
                     }
                 }
             }
@@ -678,15 +663,12 @@ public class Brain : UnityEngine.MonoBehaviour
                         yield return null;
                     }
                     staticV.extra = randR;
-                    int _items10 = 0;
-                    UnityEngine.GameObject[] _items11 = extras;
-                    int _itemCount5 = ((System.Array)_items11).Length;
-                    for (; _items10 < _itemCount5; _items10++)
+                    foreach (UnityEngine.GameObject extra in extras)
                     {
-                        if ((bool)_items11[_items10])
+                        if (extra)
                         {
                             // All extras are hidden first, so only the newly won one is shown.
-                            _items11[_items10].SetActive(false);
+                            extra.SetActive(false);
                         }
                     }
                     extras[staticV.extra].SetActive(true);
@@ -771,24 +753,18 @@ public class Brain : UnityEngine.MonoBehaviour
                             {
                                 if (staticV.mod == 6)
                                 {
-                                    int _items12 = 0;
-                                    UnityEngine.GameObject[] _items13 = npcs;
-                                    int _itemCount6 = ((System.Array)_items13).Length;
-                                    for (; _items12 < _itemCount6; _items12++)
+                                    foreach (UnityEngine.GameObject horse in npcs)
                                     {
-                                        if ((bool)_items13[_items12])
+                                        if (horse)
                                         {
-                                            _items13[_items12].rigidbody.isKinematic = false;
+                                            horse.rigidbody.isKinematic = false;
                                         }
                                     }
-                                    int _items14 = 0;
-                                    UnityEngine.GameObject[] _items15 = npcColliders;
-                                    int _itemCount7 = ((System.Array)_items15).Length;
-                                    for (; _items14 < _itemCount7; _items14++)
+                                    foreach (UnityEngine.GameObject npcCollider in npcColliders)
                                     {
-                                        if ((bool)_items15[_items14])
+                                        if (npcCollider)
                                         {
-                                            _items15[_items14].SetActive(true);
+                                            npcCollider.SetActive(true);
                                         }
                                     }
                                     npcText = "Congratulations, you have won the mod" + "\nPushable Horses.";
@@ -988,24 +964,18 @@ public class Brain : UnityEngine.MonoBehaviour
                         {
                             if (staticV.mod == 6)
                             {
-                                int _items16 = 0;
-                                UnityEngine.GameObject[] _items17 = npcs;
-                                int _itemCount8 = ((System.Array)_items17).Length;
-                                for (; _items16 < _itemCount8; _items16++)
+                                foreach (UnityEngine.GameObject horse in npcs)
                                 {
-                                    if ((bool)_items17[_items16])
+                                    if (horse)
                                     {
-                                        _items17[_items16].rigidbody.isKinematic = false;
+                                        horse.rigidbody.isKinematic = false;
                                     }
                                 }
-                                int _items18 = 0;
-                                UnityEngine.GameObject[] _items19 = npcColliders;
-                                int _itemCount9 = ((System.Array)_items19).Length;
-                                for (; _items18 < _itemCount9; _items18++)
+                                foreach (UnityEngine.GameObject npcCollider in npcColliders)
                                 {
-                                    if ((bool)_items19[_items18])
+                                    if (npcCollider)
                                     {
-                                        _items19[_items18].SetActive(true);
+                                        npcCollider.SetActive(true);
                                     }
                                 }
                             }
