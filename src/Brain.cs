@@ -36,8 +36,8 @@ public class Brain : UnityEngine.MonoBehaviour
     /// screen both factors are 2, so a 60 unit button is drawn 120 pixels wide. The factors are
     /// read once, when the object is created.
     /// </summary>
-    private float widthScale = ((float)UnityEngine.Screen.width) / ((float)480);
-    private float heightScale = ((float)UnityEngine.Screen.height) / ((float)320);
+    private float widthScale = UnityEngine.Screen.width / 480F;
+    private float heightScale = UnityEngine.Screen.height / 320F;
     private string shadowText = "Off";
     private string xText = "Off";
     private string yText = "Off";
@@ -218,10 +218,10 @@ public class Brain : UnityEngine.MonoBehaviour
                 if (showOptions)
                 {
                     //Blank out the screen + colour correct
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 480 * widthScale, 320 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blackout7"));
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 480 * widthScale, 320 * heightScale), string.Empty, "blackout7");
                     // JoystickButton7 both opens and closes the menu, and waited stops a single
                     // press from doing both in the same frame.
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (60 * heightScale), 0, 60 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"settingsX1")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton7) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton1))
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (60 * heightScale), 0, 60 * heightScale, 60 * heightScale), string.Empty, "settingsX1") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton7) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton1))
                     {
                         if (waited)
                         {
@@ -234,9 +234,9 @@ public class Brain : UnityEngine.MonoBehaviour
                             StartCoroutine(Wait());
                         }
                     }
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 60 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"quit2"));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(60 * heightScale, 0, 100 * heightScale, 60 * heightScale), "Quit", ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, 0, 160 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton6))
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 60 * heightScale, 60 * heightScale), string.Empty, "quit2");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(60 * heightScale, 0, 100 * heightScale, 60 * heightScale), "Quit", "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, 0, 160 * heightScale, 60 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton6))
                     {
                         if (waited)
                         {
@@ -248,11 +248,11 @@ public class Brain : UnityEngine.MonoBehaviour
                             StartCoroutine(Wait());
                         }
                     }
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(0, 90 * heightScale, 60 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"shadows4"));
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(0, 90 * heightScale, 60 * heightScale, 60 * heightScale), string.Empty, "shadows4");
                     // shadowText is only display text. The real state is shadows, and the text is
                     // also set again from shadows when the menu opens.
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(60 * heightScale, 90 * heightScale, 100 * heightScale, 60 * heightScale), "Shadows:\n" + shadowText, ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, 90 * heightScale, 160 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton2))
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(60 * heightScale, 90 * heightScale, 100 * heightScale, 60 * heightScale), "Shadows:\n" + shadowText, "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, 90 * heightScale, 160 * heightScale, 60 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton2))
                     {
                         if (waited)
                         {
@@ -270,9 +270,9 @@ public class Brain : UnityEngine.MonoBehaviour
                             StartCoroutine(Wait());
                         }
                     }
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(0, 180 * heightScale, 60 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"website5"));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(60 * heightScale, 180 * heightScale, 100 * heightScale, 60 * heightScale), "Website", ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, 180 * heightScale, 160 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton0))
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(0, 180 * heightScale, 60 * heightScale, 60 * heightScale), string.Empty, "website5");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(60 * heightScale, 180 * heightScale, 100 * heightScale, 60 * heightScale), "Website", "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, 180 * heightScale, 160 * heightScale, 60 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton0))
                     {
                         if (waited)
                         {
@@ -281,9 +281,9 @@ public class Brain : UnityEngine.MonoBehaviour
                             StartCoroutine(Wait());
                         }
                     }
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width - (60 * heightScale), 90 * heightScale, 60 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"restart9"));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - (160 * heightScale), 90 * heightScale, 100 * heightScale, 60 * heightScale), "Restart", ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (160 * heightScale), 90 * heightScale, 160 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton3))
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width - (60 * heightScale), 90 * heightScale, 60 * heightScale, 60 * heightScale), string.Empty, "restart9");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - (160 * heightScale), 90 * heightScale, 100 * heightScale, 60 * heightScale), "Restart", "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (160 * heightScale), 90 * heightScale, 160 * heightScale, 60 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton3))
                     {
                         if (waited)
                         {
@@ -295,10 +295,10 @@ public class Brain : UnityEngine.MonoBehaviour
                             StartCoroutine(Wait());
                         }
                     }
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - (170 * heightScale), 170 * heightScale, 170 * heightScale, 30 * heightScale), "Invert Rotations", ((UnityEngine.GUIStyle)"textwhite8"));
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width - (80 * heightScale), 200 * heightScale, 80 * heightScale, 40 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"buttonRounded10"));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - (80 * heightScale), 200 * heightScale, 80 * heightScale, 40 * heightScale), "Y: " + yText, ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (80 * heightScale), 180 * heightScale, 80 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton9))
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - (170 * heightScale), 170 * heightScale, 170 * heightScale, 30 * heightScale), "Invert Rotations", "textwhite8");
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width - (80 * heightScale), 200 * heightScale, 80 * heightScale, 40 * heightScale), string.Empty, "buttonRounded10");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - (80 * heightScale), 200 * heightScale, 80 * heightScale, 40 * heightScale), "Y: " + yText, "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (80 * heightScale), 180 * heightScale, 80 * heightScale, 60 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton9))
                     {
                         if (waited)
                         {
@@ -318,9 +318,9 @@ public class Brain : UnityEngine.MonoBehaviour
                             StartCoroutine(Wait());
                         }
                     }
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width - (170 * heightScale), 200 * heightScale, 80 * heightScale, 40 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"buttonRounded10"));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - (170 * heightScale), 200 * heightScale, 80 * heightScale, 40 * heightScale), "X: " + xText, ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (170 * heightScale), 180 * heightScale, 80 * heightScale, 60 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton11))
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width - (170 * heightScale), 200 * heightScale, 80 * heightScale, 40 * heightScale), string.Empty, "buttonRounded10");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - (170 * heightScale), 200 * heightScale, 80 * heightScale, 40 * heightScale), "X: " + xText, "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (170 * heightScale), 180 * heightScale, 80 * heightScale, 60 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton11))
                     {
                         if (waited)
                         {
@@ -344,7 +344,7 @@ public class Brain : UnityEngine.MonoBehaviour
                     // Opening the menu stops player control and mutes the sounds on
                     // playerScript.gameObjects[6] and [7], so those loops do not keep playing
                     // behind the menu.
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (40 * heightScale), 0, 40 * heightScale, 40 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"settingsO0")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton7))
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (40 * heightScale), 0, 40 * heightScale, 40 * heightScale), string.Empty, "settingsO0") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton7))
                     {
                         if (waited)
                         {
@@ -373,15 +373,15 @@ public class Brain : UnityEngine.MonoBehaviour
             {
                 // A talking character always takes priority over the settings menu.
                 showOptions = false;
-                UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 480 * widthScale, 320 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blackout7"));
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 480 * widthScale, 320 * heightScale), string.Empty, "blackout7");
                 // While the name field is open, the greeting and the "Maybe later" and "Win !"
                 // buttons are hidden. The Remove and Close buttons below take their place.
                 if (!showInput)
                 {
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (180 * heightScale), 15 * heightScale, 360 * heightScale, 130 * heightScale), npcText, ((UnityEngine.GUIStyle)"textwhite8"));
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (170 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"buttonRounded10"));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (170 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), "Maybe later..", ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (170 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton1))
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (180 * heightScale), 15 * heightScale, 360 * heightScale, 130 * heightScale), npcText, "textwhite8");
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (170 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), string.Empty, "buttonRounded10");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (170 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), "Maybe later..", "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (170 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton1))
                     {
                         if (waited)
                         {
@@ -397,9 +397,9 @@ public class Brain : UnityEngine.MonoBehaviour
                             StartCoroutine(Wait());
                         }
                     }
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + (10 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"buttonRounded10"));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + (10 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), "Win !", ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + (10 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton0))
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + (10 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), string.Empty, "buttonRounded10");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + (10 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), "Win !", "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + (10 * heightScale), 160 * heightScale, 160 * heightScale, 80 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton0))
                     {
                         if (waited)
                         {
@@ -416,9 +416,9 @@ public class Brain : UnityEngine.MonoBehaviour
                 // mod for "bonnie", or an open name field for "daisy".
                 if ((staticV.extra > 0 && playerScript.npc == "mac") || (staticV.mod > 0 && playerScript.npc == "bonnie") || (showInput && playerScript.npc == "daisy"))
                 {
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 240 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"buttonRounded10"));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 240 * heightScale, 100 * heightScale, 50 * heightScale), "Remove", ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 240 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton2))
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 240 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, "buttonRounded10");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 240 * heightScale, 100 * heightScale, 50 * heightScale), "Remove", "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 240 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton2))
                     {
                         if (waited)
                         {
@@ -431,21 +431,21 @@ public class Brain : UnityEngine.MonoBehaviour
                 }
                 if (showInput && playerScript.npc == "daisy")
                 {
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (180 * heightScale), 15 * heightScale, 360 * heightScale, 55 * heightScale), "Choose or change your horses floating name in the box below.", ((UnityEngine.GUIStyle)"textwhite8"));
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (90 * heightScale), 70 * heightScale, 180 * heightScale, 90 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"buttonRounded10"));
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (180 * heightScale), 15 * heightScale, 360 * heightScale, 55 * heightScale), "Choose or change your horses floating name in the box below.", "textwhite8");
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (90 * heightScale), 70 * heightScale, 180 * heightScale, 90 * heightScale), string.Empty, "buttonRounded10");
                     // The control name lets FocusControl below keep keyboard focus on this field
                     // every frame.
                     UnityEngine.GUI.SetNextControlName("MyTextField");
                     // Input is capped at 15 characters as it is typed. checkWords then lowercases
                     // and filters it every GUI pass, and the result goes straight to staticV.name
                     // and the floating name text.
-                    inputField = UnityEngine.GUI.TextField(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (90 * heightScale), 70 * heightScale, 180 * heightScale, 90 * heightScale), inputField, 15, ((UnityEngine.GUIStyle)"textwhite8"));
+                    inputField = UnityEngine.GUI.TextField(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (90 * heightScale), 70 * heightScale, 180 * heightScale, 90 * heightScale), inputField, 15, "textwhite8");
                     checkWords();
                     staticV.name = inputField;
                     textMesh.text = staticV.name;
-                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"buttonRounded10"));
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), "Close", ((UnityEngine.GUIStyle)"textwhite8"));
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, ((UnityEngine.GUIStyle)"blank6")) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton1))
+                    UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, "buttonRounded10");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), "Close", "textwhite8");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (50 * heightScale), 175 * heightScale, 100 * heightScale, 50 * heightScale), string.Empty, "blank6") || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton1))
                     {
                         if (waited)
                         {
@@ -572,7 +572,7 @@ public class Brain : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator loadAdReward()
     {
-        if ((bool)advertManager)
+        if (advertManager)
         {
             advertManager.createReward();
         }
