@@ -12,7 +12,7 @@ namespace UnityEngine
         public string name;
         internal bool destroyed, kept;
 
-        // True when the object is there and not destroyed, as the game's (bool) tests expect.
+        // True when the object is there and not destroyed, as the game's tests of an object expect.
         public static implicit operator bool(Object o) => o is not null && !o.destroyed;
 
         public static void DontDestroyOnLoad(Object target) => target.kept = true;
